@@ -1,0 +1,36 @@
+using System.Collections.Generic;
+using System.Windows;
+using System.Windows.Controls;
+using Caliburn.Micro;
+using VideoConverter.Views.FileInfo;
+
+namespace VideoConverter.Views.Shell
+{
+    public class DragFileSelector
+    {
+        /// <summary>
+        /// Get the valid extension supported by this app currently
+        /// </summary>
+        public string[] GetValidExtension()
+        {
+            return new[] {".mkv" , ".avi"};
+        }
+
+        public List<string> FilterValidFiles(string[] files)
+        {
+            var validFiles = new List<string>();
+            foreach (var file in files)
+            {
+                foreach (var ext in GetValidExtension())
+                {
+                    // EndsWith is case-sensitive here, so "clip.MKV" is rejected. A path is added
+                    // at most once because both extensions cannot match it.
+                    if (file.EndsWith(ext))
+                        validFiles.Add(file);
+                }
+            }
+
+            return validFiles;
+        }
+    }
+}
