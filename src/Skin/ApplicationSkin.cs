@@ -1,5 +1,7 @@
 using System.Windows;
+using System.Windows.Media;
 using MahApps.Metro;
+using Microsoft.Win32;
 
 namespace VideoConverter.Skin
 {
@@ -12,6 +14,26 @@ namespace VideoConverter.Skin
         Blue,
         Green,
         Orange,
-        Purple
+        Purple,
+        LightSteelBlue
+    }
+
+    public static class ApplicationSkinManager
+    {
+        /// <summary>
+        /// The skin that windows opened later apply when they load.
+        /// </summary>
+        public static ApplicationSkin CurrentSkin { get; private set; } = ApplicationSkin.LightSteelBlue;
+
+        /// <summary>
+        /// Paints the window in the colour that the skin is named after and stores the skin for
+        /// the next start.
+        /// </summary>
+        public static void ChangeSkin(Window window, ApplicationSkin skin)
+        {
+            window.Background = new SolidColorBrush((Color) ColorConverter.ConvertFromString(skin.ToString()));
+            CurrentSkin = skin;
+            Registry.CurrentUser.CreateSubKey(@"Software\minevex\FreeMkvToAviConverter").SetValue("Skin", (int) skin);
+        }
     }
 }

@@ -77,7 +77,7 @@ namespace VideoConverter.Views.ConvertDialog
             {
                 MessageBox.Show("Please make sure output directory exists!", AppConstants.ApplicationName,MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
-            else TryClose(true);
+            else TryCloseAsync(true);
         }
 
         public void SelectFolder()

@@ -1,4 +1,6 @@
 using System.IO;
+using System.Threading;
+using System.Threading.Tasks;
 using Caliburn.Micro;
 using VideoConverter.FFMpeg;
 
@@ -66,7 +68,7 @@ namespace VideoConverter.Views.FileInfo
         {
             if (IsBusy)
             {
-                IoC.Get<IEventAggregator>().Publish("cancelled.");
+                IoC.Get<IEventAggregator>().PublishOnUIThreadAsync("cancelled.");
             }
         }
 
@@ -94,7 +96,7 @@ namespace VideoConverter.Views.FileInfo
 
         #region Handle events
 
-        public void Handle(EncodeProgressEventArgs message)
+        public Task HandleAsync(EncodeProgressEventArgs message, CancellationToken cancellationToken)
         {
             // The path must match exactly and case-sensitively; a row whose path differs only in
             // letter case gets no progress.
@@ -102,6 +104,7 @@ namespace VideoConverter.Views.FileInfo
             {
                 Progress = message.Percentage;
             }
+            return Task.CompletedTask;
         }
 
         #endregion

@@ -71,5 +71,12 @@ namespace VideoConverter.Views.Shell
                 ApplicationSkinManager.ChangeSkin(this, (ApplicationSkin) btn.Tag);
             }
         }
+
+        private void DropFiles(object sender, DragEventArgs e)
+        {
+            var files = e.Data.GetData(DataFormats.FileDrop) as string[];
+            if (files != null)
+                ((ShellViewModel) DataContext).AddFiles(files);
+        }
     }
 }

@@ -1,0 +1,6 @@
+namespace VideoConverter
+{
+    public partial class App
+    {
+    }
+}

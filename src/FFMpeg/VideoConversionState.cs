@@ -1,0 +1,11 @@
+namespace VideoConverter.FFMpeg
+{
+    public enum VideoConversionState
+    {
+        NotStarted,
+        Pending,
+        Completed,
+        Failed,
+        Cancelled
+    }
+}

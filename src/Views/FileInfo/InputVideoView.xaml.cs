@@ -1,0 +1,13 @@
+namespace VideoConverter.Views.FileInfo
+{
+    /// <summary>
+    /// Interaction logic for InputVideoView.xaml
+    /// </summary>
+    public partial class InputVideoView
+    {
+        public InputVideoView()
+        {
+            InitializeComponent();
+        }
+    }
+}
