@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Concurrent;
 using System.Diagnostics;
 using System.Globalization;
+using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 
@@ -11,8 +13,18 @@ namespace VideoConverter.FFMpeg
     /// </summary>
     public class EncoderEx
     {
+        private static readonly ConcurrentDictionary<Process, bool> running = new ConcurrentDictionary<Process, bool>();
+
         private Process process;
         private bool cancelled;
+
+        /// <summary>
+        /// The encoding ffmpeg processes that this program started and that have not ended.
+        /// </summary>
+        public static Process[] RunningProcesses
+        {
+            get { return running.Keys.ToArray(); }
+        }
 
         public event EncodeProgressEventHandler Progress;
 
@@ -34,6 +46,7 @@ namespace VideoConverter.FFMpeg
         {
             var ffmpeg = process = StartFFMpeg(string.Format("-i \"{0}\" -threads {1} {2} \"{3}\"",
                                                              file.Path, threads, encodingCommand, outputFile));
+            running[ffmpeg] = true;
             Task.Run(() =>
                 {
                     string line;
@@ -45,6 +58,7 @@ namespace VideoConverter.FFMpeg
                                 Math.Min(100, 100 * time.TotalSeconds / file.Duration.TotalSeconds)));
                     }
                     ffmpeg.WaitForExit();
+                    running.TryRemove(ffmpeg, out _);
                     var state = cancelled ? VideoConversionState.Cancelled
                                 : ffmpeg.ExitCode == 0 ? VideoConversionState.Completed : VideoConversionState.Failed;
                     if (VideoFinished != null) VideoFinished(this, new EncodeFinishedEventArgs(file.Path, state));

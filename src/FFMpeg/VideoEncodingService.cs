@@ -26,12 +26,14 @@ namespace VideoConverter.FFMpeg
         public void Run(VideoFile file, string outputFolder, VideoFormat format)
         {
             // The folder is created and any earlier output with the same name is deleted before
-            // encoding starts, so a rerun replaces the old file.
+            // encoding starts, so a rerun replaces the old file. An output that is the input itself
+            // is kept: ffmpeg then refuses to overwrite it and the run fails.
             FillVideoInformation(file);
             
             EnsureDirectoryExists(outputFolder);
             var outputFile = GetSaveFileName(file, outputFolder, format);
-            RemoveIfFileExists(outputFile);
+            if (!string.Equals(Path.GetFullPath(outputFile), Path.GetFullPath(file.Path), StringComparison.OrdinalIgnoreCase))
+                RemoveIfFileExists(outputFile);
 
             // Each Run replaces this field, so Cancel only reaches the encoder started by the
             // latest Run.

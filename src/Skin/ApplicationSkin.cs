@@ -33,7 +33,8 @@ namespace VideoConverter.Skin
         {
             window.Background = new SolidColorBrush((Color) ColorConverter.ConvertFromString(skin.ToString()));
             CurrentSkin = skin;
-            Registry.CurrentUser.CreateSubKey(@"Software\minevex\FreeMkvToAviConverter").SetValue("Skin", (int) skin);
+            using (var key = Registry.CurrentUser.CreateSubKey(@"Software\minevex\FreeMkvToAviConverter"))
+                key.SetValue("Skin", (int) skin);
         }
     }
 }

@@ -47,7 +47,7 @@ namespace VideoConverter.Tests
         {
             shell.AddFiles(new[] { "/v/a.mkv", "/v/b.avi", "/v/c.mp4", "/v/d.MKV", "/v/mkv" });
 
-            Assert.Equal(new[] { "/v/a.mkv", "/v/b.avi" }, shell.Files.Select(x => x.FullPath));
+            Assert.Equal(new[] { "/v/a.mkv", "/v/b.avi", "/v/d.MKV" }, shell.Files.Select(x => x.FullPath));
 
             shell.RemoveAll();
             Assert.Empty(shell.Files);

@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Threading.Tasks;
 using VideoConverter.FFMpeg;
@@ -37,6 +38,12 @@ namespace VideoConverter.Tests
                 service.FillVideoInformation(converted);
                 Assert.InRange(converted.Duration.TotalSeconds, 1.5, 2.5);
             }
+
+            // An input that lies in the output folder with the target's extension is not deleted.
+            var sameName = Clips.NextDone(service);
+            service.Run(new VideoFile(clip), folder, VideoFormat.Mkv);
+            Assert.Equal(VideoConversionState.Failed, (await sameName).State);
+            Assert.True(File.Exists(clip));
         }
 
         [Fact]
@@ -54,11 +61,16 @@ namespace VideoConverter.Tests
         {
             var clip = Clips.Make(folder, "long.mkv", 60);
             var done = Clips.NextDone(service);
+            var other = Process.Start(new ProcessStartInfo("ffmpeg", "-nostdin -v quiet -re -f lavfi -i testsrc -t 30 -f null -") { UseShellExecute = false });
 
             service.Run(new VideoFile(clip), folder + "out", VideoFormat.Avi);
+            // Closing the shell asks about and ends only the encodes that this program started.
+            Assert.Single(EncoderEx.RunningProcesses);
             service.Cancel();
 
             Assert.Equal(VideoConversionState.Cancelled, (await done).State);
+            Assert.Empty(EncoderEx.RunningProcesses);
+            other.Kill();
         }
 
         [Fact]

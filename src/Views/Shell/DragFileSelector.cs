@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
@@ -23,9 +24,9 @@ namespace VideoConverter.Views.Shell
             {
                 foreach (var ext in GetValidExtension())
                 {
-                    // EndsWith is case-sensitive here, so "clip.MKV" is rejected. A path is added
-                    // at most once because both extensions cannot match it.
-                    if (file.EndsWith(ext))
+                    // The case of the extension does not matter, so "clip.MKV" is kept. A path is
+                    // added at most once because both extensions cannot match it.
+                    if (file.EndsWith(ext, StringComparison.OrdinalIgnoreCase))
                         validFiles.Add(file);
                 }
             }

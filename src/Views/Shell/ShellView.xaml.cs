@@ -1,10 +1,10 @@
 using System.ComponentModel;
-using System.Diagnostics;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using MahApps.Metro.Controls;
 using Microsoft.Win32;
+using VideoConverter.FFMpeg;
 using VideoConverter.Skin;
 
 namespace VideoConverter.Views.Shell
@@ -23,9 +23,10 @@ namespace VideoConverter.Views.Shell
 
         private void WindowLoaded(object sender, RoutedEventArgs e)
         {
+            RegistryKey key = null;
             try
             {
-                var key = Registry.CurrentUser.OpenSubKey(@"Software\minevex\FreeMkvToAviConverter", true);
+                key = Registry.CurrentUser.OpenSubKey(@"Software\minevex\FreeMkvToAviConverter", true);
                 if (key == null)
                 {
                     // On first run the key is created with LightSteelBlue stored as the default
@@ -40,19 +41,23 @@ namespace VideoConverter.Views.Shell
                 ApplicationSkinManager.ChangeSkin(this, skin);
             }
             catch { }
+            finally
+            {
+                if (key != null) key.Close();
+            }
         }
 
         private void CloseAllFFMpeg(object sender, CancelEventArgs e)
         {
-            // This matches every process named ffmpeg on the machine, not only those this app
-            // started. Kill stops them without waiting.
-            var p = Process.GetProcessesByName("ffmpeg");
+            // Only the encodes that this app started are asked about and ended. Kill stops them
+            // without waiting.
+            var p = EncoderEx.RunningProcesses;
             if(p.Length > 0)
             {
                 var result = MessageBox.Show("It looks that media conversion(s) are running.\r Are you sure you want to close?",
                                    AppConstants.ApplicationName, MessageBoxButton.YesNo);
                 if (result == MessageBoxResult.Yes)
-                    p.ToList().ForEach(x => x.Kill());
+                    p.Where(x => !x.HasExited).ToList().ForEach(x => x.Kill());
                 else
                 {
                     // Cancelling the close keeps the window open and the encodes running.
