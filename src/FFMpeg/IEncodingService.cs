@@ -10,7 +10,7 @@ namespace VideoConverter.FFMpeg
     public interface IVideoEncodingService
     {
         void FillVideoInformation(VideoFile file);
-        void Run(VideoFile file, string outFile, VideoFormat format);
+        void Run(VideoFile file, string outputFolder, VideoFormat format);
 
         event EncodeProgressEventHandler Progress;
         event EncodeFinishedEventHandler Done;

@@ -94,8 +94,8 @@ namespace VideoConverter.FFMpeg
 
             // Example: clip.mp4 with Mkv gives outputFolder\clip.mkv. Two inputs with the same
             // base name map to one output, and the later run deletes the earlier result.
-            var nameWithoutExtension = Path.GetFileNameWithoutExtension(file.Path) + extension;
-            return Path.Combine(outputFolder, nameWithoutExtension);
+            var fileName = Path.GetFileNameWithoutExtension(file.Path) + extension;
+            return Path.Combine(outputFolder, fileName);
         }
 
         private string GetEncodingCommand(VideoFormat format)
