@@ -16,8 +16,7 @@ namespace VideoConverter.FFMpeg
 
         public void FillVideoInformation(VideoFile file)
         {
-            var localEncoder = new EncoderEx();
-            localEncoder.GetVideoInfo(file);
+            new EncoderEx().GetVideoInfo(file);
         }
 
         /// <summary>

@@ -17,8 +17,7 @@ namespace VideoConverter.Services
 
             foreach (var type in types)
             {
-                var newTypeInSameAssembly = asm.GetType(type.FullName);
-                var packageImplementation = (IModule) Activator.CreateInstance(newTypeInSameAssembly);
+                var packageImplementation = (IModule) Activator.CreateInstance(type);
                 packageImplementation.RegisterServices(container);
             }
         }
